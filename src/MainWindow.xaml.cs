@@ -77,7 +77,7 @@ namespace ScatterSeries
 
         private IEnumerable<PlotInfo> GetData()
         {
-            var _data = new List<PlotInfo>();
+            var data = new List<PlotInfo>();
 
             for (int i = 0; i < 10; i++)
             {
@@ -85,10 +85,10 @@ namespace ScatterSeries
                 // Random.Next excludes the upper bound, so each value falls in 10..98.
                 info.ValueX = rnd.Next(10, 99);
                 info.ValueY = rnd.Next(10, 99);
-                _data.Add(info);
+                data.Add(info);
             }
 
-            return _data;
+            return data;
         }
     }
 
